@@ -540,6 +540,7 @@ public class UIManager : MonoBehaviour {
         levelPanel.alpha = 1;
         homePanel.alpha = 1;
         inGamePlayPanel.gameObject.SetActive(true);
+        collectedCoins.text = 0 + "/" + coinsPerLevel[currentLevel - 1];
         isGameStart = true;
 
        
