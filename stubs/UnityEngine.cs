@@ -113,8 +113,7 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; Console.WriteLine("sound: " + name); }
+        public void Play() => Console.WriteLine("sound: " + name);
     }
 
     public struct Vector3
