@@ -63,11 +63,10 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        internal void Call(string method, params object[] args) =>
+        internal object Call(string method, params object[] args) =>
             GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 
-        public Coroutine StartCoroutine(string method) =>
-            StartCoroutine((IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Call(method));
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
