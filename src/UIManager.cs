@@ -622,7 +622,8 @@ public class UIManager : MonoBehaviour {
             }
             // Star limits are strict. With minScore 1000 and a score of 1350, the player gets one
             // star above 1000 and a second above 1200, but no third, which needs more than 1500.
-            if (counter > minScore[currentLevel - 1])
+            // Each star fills, tweens and sounds once, on the frame the count first passes its limit.
+            if (counter > minScore[currentLevel - 1] && stars < 1)
             {
                 LevelComplete.instance.stars[0].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[0].transform.GetChild(0).GetComponent<TweenScale>().Play();
@@ -630,7 +631,7 @@ public class UIManager : MonoBehaviour {
                 stars = 1;
             }
 
-            if (counter > minScore[currentLevel - 1] + 200)
+            if (counter > minScore[currentLevel - 1] + 200 && stars < 2)
             {
                 LevelComplete.instance.stars[1].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[1].transform.GetChild(0).GetComponent<TweenScale>().Play();
@@ -638,7 +639,7 @@ public class UIManager : MonoBehaviour {
                 stars = 2;
             }
 
-            if (counter > minScore[currentLevel - 1] + 500)
+            if (counter > minScore[currentLevel - 1] + 500 && stars < 3)
             {
                 LevelComplete.instance.stars[2].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[2].transform.GetChild(0).GetComponent<TweenScale>().Play();

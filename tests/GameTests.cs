@@ -159,7 +159,7 @@ public class GameTests
         Finish(1);
         Assert.Equal("100", LevelComplete.instance.score.text);
         Assert.Equal(1, Stars());
-        Assert.Contains("sound: StarSound", output.ToString());
+        Assert.Single(output.ToString().Split('\n'), l => l.Contains("sound: StarSound"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelCompleted"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level1"));
         Assert.True(Active(ui.NextlevelButton));
