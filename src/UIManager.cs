@@ -255,7 +255,7 @@ public class UIManager : MonoBehaviour {
     IEnumerator LoadLevel()
     {
         levelDisplay.text = "Level " + currentLevel;
-        AsyncOperation async = Application.LoadLevelAsync(currentLevelName);
+        Application.LoadLevelAsync(currentLevelName);
 
         // The bar fills on a timer, not from the async load, at an average of 0.25 per second, so
         // it takes about 4 s. The loop ends only when the value reads exactly 1, so the slider
@@ -521,8 +521,7 @@ public class UIManager : MonoBehaviour {
             yield return 0;
         }
 
-        AsyncOperation async = Application.LoadLevelAsync(currentLevelName);
-        yield return async;
+        yield return Application.LoadLevelAsync(currentLevelName);
 
         while (fadepanel.alpha != 0)
         {
